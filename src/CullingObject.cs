@@ -25,6 +25,7 @@ public MeshRenderer[] allSceneObject;
 		for (int i = 0; i < allSceneObject.Length; i++) {
 			allSceneObject [i].enabled = false;
 		}
+		StartCoroutine(FindNearestObject());
 		
 
 	}

@@ -30,6 +30,11 @@ public class GameController : MonoBehaviour
 	{
 		GlobalConstant.isHeliPowerShifting = false;
 		GlobalConstant.isguide = false;
+		GlobalConstant.totalKill = 0;
+		GlobalConstant.isSucess = false;
+		GlobalConstant.isGameOver = false;
+		GlobalConstant.ammoCount = Data.Instance.getAmmo ();
+		GlobalConstant.luncerAmo = Data.Instance.getLuncherAmmo ();
 		Canvas.SetActive (true);
 		AIControl.SetActive (true);
 		firstPoint.SetActive (true);
@@ -39,6 +44,7 @@ public class GameController : MonoBehaviour
 		ply=  Instantiate(player [Data.Instance.GetPlayer ()], drivingModeposition [PlayerPrefs.GetInt ("mission")].transform.position, Quaternion.Euler (0f, player_y, 0f)) as GameObject;
 		// The spawned player needs an ArrowManager to point at the mission target.
 		ply.GetComponent<ArrowManager> ().target = target [PlayerPrefs.GetInt ("mission")].GetComponent<Transform>();
+		camera.GetComponent<FollowTargetCamera> ().target = ply.transform;
 		camera.SetActive (true);
 
 	}

@@ -23,10 +23,10 @@ public class KillStatusUpdate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // This check runs every frame while hp stays at or below zero. The MissionEnemy limit is
-        // what keeps the mission count from growing past the goal.
-        if (status.hp <= 0)
+        // isRun makes one death count once, however many frames hp stays at or below zero.
+        if (status.hp <= 0 && !isRun)
         {
+            isRun = true;
 
             if (policeman == true && PlayerPrefs.GetInt("mission") == 1)
             {
@@ -163,7 +163,7 @@ public class KillStatusUpdate : MonoBehaviour
                         arrowObj.SetActive(false);
                     }
                     
-                    if (GlobalConstant.totalKill <= missions.MissionEnemy[PlayerPrefs.GetInt("mission")])
+                    if (GlobalConstant.totalKill < missions.MissionEnemy[PlayerPrefs.GetInt("mission")])
                     {
                         GlobalConstant.totalKill += 1;
                         print("mission8");

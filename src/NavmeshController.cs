@@ -16,6 +16,7 @@ public class NavmeshController : MonoBehaviour
     {
         h_animator = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
+        player = GameController.Instance.ply.transform;
         if (agent.desiredVelocity.magnitude < 0.1f)
         {
 

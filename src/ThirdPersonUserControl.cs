@@ -18,6 +18,8 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 	public FireMuzzulle[] firMuzzules;
 	public GameObject[] gymEquipment;
 	public GameObject  swimingSoundSource;
+	private Vector3 m_CamForward;
+	private Vector3 m_Move;
 	private float h;
 	private float v;
 	private bool isRun;
