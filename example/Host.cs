@@ -33,7 +33,10 @@ public static class Host
 			switch (p[0])
 			{
 				case "load": Runtime.Load(int.TryParse(p[1], out int index) ? (object)index : p[1]); break;
-				case "click": Click(Find(p[1]), p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null); break;
+				case "click":
+					Click(Find(p[1]), p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null);
+					Play(1);
+					break;
 				case "frames": Play(int.Parse(p[1])); break;
 				case "wait": Play((int)Math.Ceiling(float.Parse(p[1], Invariant) * 60f - 0.001f)); break;
 				case "key": Hold(Enum.Parse<KeyCode>(p[1]).ToString(), p); break;

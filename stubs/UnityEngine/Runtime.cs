@@ -401,7 +401,7 @@ namespace UnityEngine
 				return copy;
 			}
 			if (value is Dictionary<string, object> dictionary) return new Dictionary<string, object>(dictionary);
-			if (value.GetType().IsSerializable && value.GetType().Assembly == typeof(Object).Assembly && !(value is Delegate))
+			if (Attribute.IsDefined(value.GetType(), typeof(SerializableAttribute)) && value.GetType().Assembly == typeof(Object).Assembly && !(value is Delegate))
 			{
 				var copy = Activator.CreateInstance(value.GetType());
 				CopyFields(value, copy, map);
