@@ -347,33 +347,6 @@ static class CityScene
 			var gym = Go("GymInterior", null, false, null, 500f, 500f);
 			var club = Go("ClubInterior", null, false, null, 600f, 500f);
 			Transform Spot(string n, GameObject p, float x, float z) => Go(n, p, true, null, x, z).transform;
-			var clubDoor = Door("ClubDoor", root, 40f, -10f, Spot("ClubInside", club, 600f, 505f), g =>
-			{
-				g.isClubePoint = true;
-				g.clubInterior = club;
-			});
-			var gymExit = Door("GymExit", gym, 500f, 490f, Spot("GymOutside", root, 30f, -5f), g =>
-			{
-				g.isGymDoorExit = true;
-				g.GymInterior = gym;
-				g.nextPoint = new[] { clubDoor };
-			}, active: false);
-			var exercises = new[] { ("BicepPoint", "BicepMachine"), ("WeightPoint", "WeightMachine"), ("RunningPoint", "Treadmill") }
-				.Select((e, i) => Point(e.Item1, gym, 495f + i * 5f, 510f, g =>
-				{
-					g.isExercisePoint = true;
-					g.isBicep = i == 0;
-					g.isWeight = i == 1;
-					g.isRunning = i == 2;
-					g.exercisePoint = new[] { Spot(e.Item2, gym, 495f + i * 5f, 515f) };
-					g.nextPoint = new[] { gymExit };
-				}, active: false)).ToList();
-			Door("GymDoor", root, 30f, -10f, Spot("GymInside", gym, 500f, 505f), g =>
-			{
-				g.isGymDoor = true;
-				g.GymInterior = gym;
-				g.nextPoint = exercises.Append(gymExit).ToArray();
-			});
 
 			var car = Body("PlayerCar", null, -20f, -20f, "P_Vehicle");
 			car.Add<CarComponents>(c =>
@@ -400,20 +373,49 @@ static class CityScene
 				g.isMoneyRecieve = true;
 				g.nextPoint = new[] { weapons };
 			}, active: false);
-			var passenger = Go("Passenger", root, true, null, -26f, -20f).Add<AIPassenger>(a => a.enabled = false);
+			var passenger = Go("Passenger", root, true, null, -22f, -21f).Add<AIPassenger>(a => a.enabled = false);
 			var passengerPoint = Point("PassengerPoint", root, -25f, -20f, g =>
 			{
 				g.isPassengerPoint = true;
 				g.aiPassenger = passenger;
 				g.nextPoint = new[] { drop };
 			});
-			Door("ClubExit", club, 600f, 490f, Spot("ClubOutside", root, 40f, -5f), g =>
+
+			var clubExit = Door("ClubExit", club, 600f, 490f, Spot("ClubOutside", root, 40f, -5f), g =>
 			{
 				g.isClubePointExit = true;
 				g.isMainControl = true;
 				g.clubInterior = club;
 				g.nextPoint = new[] { passengerPoint };
 			}, active: false);
+			var clubDoor = Door("ClubDoor", root, 40f, -10f, Spot("ClubInside", club, 600f, 505f), g =>
+			{
+				g.isClubePoint = true;
+				g.clubInterior = club;
+				g.nextPoint = new[] { clubExit };
+			});
+			var gymExit = Door("GymExit", gym, 500f, 490f, Spot("GymOutside", root, 30f, -5f), g =>
+			{
+				g.isGymDoorExit = true;
+				g.GymInterior = gym;
+				g.nextPoint = new[] { clubDoor };
+			}, active: false);
+			var exercises = new[] { ("BicepPoint", "BicepMachine"), ("WeightPoint", "WeightMachine"), ("RunningPoint", "Treadmill") }
+				.Select((e, i) => Point(e.Item1, gym, 495f + i * 5f, 510f, g =>
+				{
+					g.isExercisePoint = true;
+					g.isBicep = i == 0;
+					g.isWeight = i == 1;
+					g.isRunning = i == 2;
+					g.exercisePoint = new[] { Spot(e.Item2, gym, 495f + i * 5f, 515f) };
+					g.nextPoint = new[] { gymExit };
+				}, active: false)).ToList();
+			Door("GymDoor", root, 30f, -10f, Spot("GymInside", gym, 500f, 505f), g =>
+			{
+				g.isGymDoor = true;
+				g.GymInterior = gym;
+				g.nextPoint = exercises.Append(gymExit).ToArray();
+			});
 		}
 	}
 
@@ -438,7 +440,7 @@ static class CityScene
 			Go(name, null, true, null, x, z).With<CapsuleCollider>().Add<AICharacterControl>();
 
 		var finder = Go("EnemyFinder", null, true, null, -60f, 0f);
-		finder.Add<EnemyFinder>(f => { f.radius = 15f; f.detectionPoint = finder.transform; f.enabled = false; });
+		finder.Add<EnemyFinder>(f => { f.findObjectType = EnemyFinder.FindObjType.Human; f.radius = 15f; f.detectionPoint = finder.transform; f.enabled = false; });
 		Go("Thug", null, true, "Human", -55f, 0f).With<CapsuleCollider>().Add<AICharacterControl>();
 		Go("Thug2", null, true, "Human", -50f, 0f).With<CapsuleCollider>().Add<AICharacterControl>();
 		Body("TrafficCar", null, -52f, 3f, "Vehicle", true).With<VehicleControl>().Add<AIVehicle>();

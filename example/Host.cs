@@ -52,7 +52,7 @@ public static class Host
 				default: Console.WriteLine("unknown command: " + p[0]); break;
 			}
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is MissingMemberException)
+		catch (Exception e)
 		{
 			Console.WriteLine("error: " + e.Message);
 		}
@@ -149,7 +149,8 @@ public static class Host
 	{
 		if (go != null)
 		{
-			Console.WriteLine($"{go.name}{Details(go)} at {go.transform.position} facing {go.transform.eulerAngles.y:F0}{(go.activeInHierarchy ? "" : " (inactive)")}");
+			string scale = go.transform.localScale == Vector3.one ? "" : " scale " + go.transform.localScale;
+			Console.WriteLine($"{go.name}{Details(go)} at {go.transform.position}{scale} facing {go.transform.eulerAngles.y:F0}{(go.activeInHierarchy ? "" : " (inactive)")}");
 			for (int i = 0; i < go.transform.childCount; i++) Print(go.transform.GetChild(i).gameObject, 1);
 			return;
 		}
@@ -176,6 +177,8 @@ public static class Host
 			if (c is Button b && !b.interactable) s += " not-interactable";
 			if (c is Animator a && a.parameters.Count > 0)
 				s += " {" + string.Join(" ", a.parameters.OrderBy(kv => kv.Key).Select(kv => kv.Key + "=" + (kv.Value is float f ? f.ToString("0.##", Invariant) : kv.Value))) + "}";
+			if (c is Rigidbody body && body.isKinematic) s += " kinematic";
+			if (c is TouchController tc) s += " zones on: " + string.Join(",", tc.touchZones.Where(z => z.enableGetButton).Select(z => z.name));
 			if ((c is Behaviour be && !be.enabled) || (c is Collider co && !co.enabled) || (c is Renderer r && !r.enabled))
 				s += $" [{c.GetType().Name} off]";
 		}

@@ -266,7 +266,8 @@ namespace UnityEngine
 		}
 
 		static IEnumerable<T> Live<T>() => ActiveObjects().ToList().SelectMany(g => g.components.OfType<T>()).ToList();
-		static IEnumerable<MonoBehaviour> Running() => Live<MonoBehaviour>().Where(mb => mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed);
+		static bool Runs(MonoBehaviour mb) => mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy;
+		static IEnumerable<MonoBehaviour> Running() => Live<MonoBehaviour>().Where(Runs);
 
 		/// <summary>Plays one frame of 1/60 s scaled by Time.timeScale.</summary>
 		public static void Frame()
@@ -276,7 +277,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			List<MonoBehaviour> toStart;
 			while ((toStart = Running().Where(mb => !mb.started).ToList()).Count > 0)
-				foreach (var mb in toStart)
+				foreach (var mb in toStart.Where(Runs))
 				{
 					mb.started = true;
 					Call(mb, "Start");
@@ -288,11 +289,11 @@ namespace UnityEngine
 				Physics.Step(Live<Component>());
 				foreach (var (a, b) in contacts.ToList())
 					if (Touching(a, b)) { a.gameObject.SendMessage("OnTriggerStay", b); b.gameObject.SendMessage("OnTriggerStay", a); }
-				foreach (var mb in Running().Where(mb => mb.started)) if (!mb.destroyed && mb.enabled) Call(mb, "FixedUpdate");
+				foreach (var mb in Running().Where(mb => mb.started)) if (Runs(mb)) Call(mb, "FixedUpdate");
 			}
 			Time.deltaTime = Time.timeScale / 60f;
 			foreach (var agent in Live<AI.NavMeshAgent>()) agent.Move(Time.deltaTime);
-			foreach (var mb in Running().Where(mb => mb.started)) if (!mb.destroyed && mb.enabled) Call(mb, "Update");
+			foreach (var mb in Running().Where(mb => mb.started)) if (Runs(mb)) Call(mb, "Update");
 			foreach (var inv in invokes.Where(i => i.at <= Time.time).OrderBy(i => i.at).ToList())
 			{
 				invokes.Remove(inv);
