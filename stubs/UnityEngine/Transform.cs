@@ -24,6 +24,7 @@ namespace UnityEngine
 			m_Parent?.children.Remove(this);
 			m_Parent = newParent;
 			newParent?.children.Add(this);
+			if (newParent != null && !newParent.gameObject.inScene && gameObject.inScene) Runtime.Prefab(gameObject);
 			if (worldPositionStays) { position = p; rotation = r; }
 			Runtime.ActiveChanged(gameObject, was);
 		}
