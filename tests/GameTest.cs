@@ -50,6 +50,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected string Output => output.ToString();
+	protected int Count(string text) => Output.Split(text).Length - 1;
 	protected static GameObject Obj(string name) => Host.Find(name);
 	protected static T Get<T>(string name) => Host.Find(name).GetComponent<T>();
 	protected static string TextOf(string name) => Get<Text>(name).text;

@@ -23,7 +23,7 @@ public class MenuTests : GameTest
 		Assert.Equal(1, QualitySettings.GetQualityLevel());
 		Assert.Equal(0.25f, AudioListener.volume);
 		Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=" + Application.identifier, Output);
-		Assert.Equal(7, Output.Split("Effects plays once click").Length - 1);
+		Assert.Equal(7, Count("Effects plays once click"));
 		Assert.True(Runtime.quitRequested);
 	}
 
