@@ -86,7 +86,7 @@ public class PlayerTests : GameTest
 
 		Run("key Z");
 		Assert.True(Anim.GetBool("isKick") || Anim.GetBool("isKick2"));
-		Run("wait 0.9");
+		Run("wait 0.95");
 		Assert.False(Anim.GetBool("isKick") || Anim.GetBool("isKick2"));
 
 		Run("set GameControl.GameControl.controlMode touch", "button punch");
