@@ -34,7 +34,7 @@ public static class Host
 			{
 				case "load": Runtime.Load(int.TryParse(p[1], out int index) ? (object)index : p[1]); break;
 				case "click":
-					Click(Find(p[1]), p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null);
+					Click(p[1], p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null);
 					Play(1);
 					break;
 				case "frames": Play(int.Parse(p[1])); break;
@@ -88,24 +88,32 @@ public static class Host
 		return found[n];
 	}
 
-	static void Click(GameObject go, string method, string arg)
+	/// <summary>A public method of the active object's components, or else of a static class by that name.</summary>
+	static void Click(string target, string method, string arg)
 	{
-		if (!go.activeInHierarchy) throw new ArgumentException(go.name + " is not active");
-		foreach (var mb in go.GetComponents<MonoBehaviour>())
+		Type staticClass = typeof(GlobalConstant).Assembly.GetType(target);
+		object[] owners = { null };
+		if (staticClass == null || !staticClass.IsAbstract || !staticClass.IsSealed)
 		{
-			var m = mb.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+			GameObject go = Find(target);
+			if (!go.activeInHierarchy) throw new ArgumentException(target + " is not active");
+			owners = go.GetComponents<MonoBehaviour>();
+		}
+		foreach (var owner in owners)
+		{
+			var m = (owner?.GetType() ?? staticClass).GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
 			if (m == null) continue;
 			object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
-			try { m.Invoke(mb, args); }
+			try { m.Invoke(owner, args); }
 			catch (TargetInvocationException e)
 			{
-				string error = $"{e.InnerException.GetType().Name} in {mb.GetType().Name}.{method}: {e.InnerException.Message}";
+				string error = $"{e.InnerException.GetType().Name} in {m.DeclaringType.Name}.{method}: {e.InnerException.Message}";
 				Runtime.Errors.Add(error);
 				Console.WriteLine(error);
 			}
 			return;
 		}
-		throw new ArgumentException($"no method {method} on {go.name}");
+		throw new ArgumentException($"no method {method} on {target}");
 	}
 
 	static object Convert(string value, Type type)
