@@ -446,7 +446,8 @@ static class CityScene
 		Body("TrafficCar", null, -52f, 3f, "Vehicle", true).With<VehicleControl>().Add<AIVehicle>();
 		Body("PlayerBike", null, -70f, 0f, "Vehicle", true).Add<AIVehicle>(v => v.vehicleStatus = VehicleStatus.Player);
 		Go("Drone", null, true, null, -57f, 0f).With<SphereCollider>().Add<BulletHitterController>();
-		Go("Turret", null, true, "staticEnemy", -58f, 0f).Add<BoxCollider>();
+		var turret = Go("Turret", null, true, "staticEnemy", -58f, 0f).With<BoxCollider>();
+		Go("MuzzleFlash", turret).Add<MuzzleDeactivitionController>(m => { m.fireRateTime = 0.05f; m.enabled = false; });
 
 		Zone("NavmeshNPC", null, 0f, 10f).With<NavMeshAgent>().With<Animator>().Add<NavmeshController>();
 
