@@ -38,7 +38,10 @@ public class MenuTests : GameTest
 	[Fact]
 	public void CharacterShopBuysAndSelects()
 	{
-		Run("pref coins 600", "load 0", "click MainMenu BtnClick PlayPrevious", "click CharacterSelection nextButton", "frames 30");
+		Run("pref coins 600", "load 0", "click MainMenu BtnClick PlayPrevious");
+		Assert.False(Obj("BtnPrevious").activeSelf);
+		Run("click CharacterSelection nextButton", "frames 30");
+		Assert.True(Obj("BtnPrevious").activeSelf);
 		Assert.True(Obj("BuyButton1").activeInHierarchy);
 		Assert.Equal("500", TextOf("Price1"));
 		Assert.True(Obj("MenuCamera").transform.position.x > 1f);
@@ -55,6 +58,9 @@ public class MenuTests : GameTest
 
 		Run("load 0", "click MainMenu BtnClick PlayPrevious");
 		Assert.False(Obj("CharLock1").activeSelf);
+		Run("click CharacterSelection CharacterBtn 2", "click CharacterSelection nextButton", "click CharacterSelection nextButton");
+		Assert.Same(Obj("CamPoint2").transform, Get<MainMenuCamera>("MenuCamera").target);
+		Assert.False(Obj("BtnNext").activeSelf);
 		Run("click CharacterSelection SelectBtn");
 		Assert.Equal("LoadingScene", Runtime.loadedName);
 	}
