@@ -40,7 +40,7 @@ static class Build
 	public static GameObject Zone(string name, GameObject parent, float x, float z, string tag = null, bool on = true, bool active = true)
 	{
 		var go = Go(name, parent, active, tag, x, z);
-		go.Add<SphereCollider>(c => { c.isTrigger = true; c.radius = 2f; c.enabled = on; });
+		go.Add<SphereCollider>(c => c.enabled = on);
 		return go;
 	}
 

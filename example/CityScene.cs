@@ -86,7 +86,7 @@ static class CityScene
 		p.Add<Rigidbody>();
 		p.Add<CapsuleCollider>();
 		p.Add<AudioSource>();
-		Go("Fist", p, true, "fightingOrgan").Add<SphereCollider>(c => c.isTrigger = true);
+		Go("Fist", p, true, "fightingOrgan").Add<SphereCollider>();
 		p.Add<ArrowManager>(a =>
 		{
 			a.arrow = Go("Arrow", p);
@@ -258,7 +258,7 @@ static class CityScene
 			}
 			Character("M" + m + "Civilian", missions[m], m * 50f - 3f, 5f, c => { c.civilin = true; c.male = true; });
 		}
-		Go("M1Activator", missions[1], true, null, 50f, 10f).With<SphereCollider>(c => c.isTrigger = true)
+		Go("M1Activator", missions[1], true, null, 50f, 10f).With<SphereCollider>()
 			.Add<EnemyActivater>(e => e.nearObjController = police);
 		missionsObject.Add<ActivateMissions>(a =>
 		{

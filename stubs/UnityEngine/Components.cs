@@ -13,7 +13,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) => parameters[name] = value;
 		public void SetFloat(string name, float value) => parameters[name] = value;
 		public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
-		public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0f;
 	}
 
 	public class Animation : Behaviour

@@ -79,7 +79,6 @@ namespace UnityEngine
 
 		/// <summary>Unity's order: z, then x, then y.</summary>
 		public static Quaternion Euler(float x, float y, float z) => Axis(0, y) * Axis(1, x) * Axis(2, z);
-		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
 
 		static Quaternion Axis(int yxz, float degrees)
 		{

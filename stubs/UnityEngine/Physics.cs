@@ -8,13 +8,9 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
-	public class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-	}
+	public class SphereCollider : Collider { }
 
 	public class CapsuleCollider : Collider { }
 

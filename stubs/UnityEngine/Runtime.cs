@@ -58,14 +58,13 @@ namespace UnityEngine
 
 		internal static void RequestLoad(object scene) => pendingLoad = scene;
 
-		/// <summary>Carries out a load that a script asked for; true when one happened.</summary>
-		public static bool FlushLoad()
+		/// <summary>Carries out a load that a script asked for, if any.</summary>
+		public static void FlushLoad()
 		{
-			if (pendingLoad == null) return false;
+			if (pendingLoad == null) return;
 			var scene = pendingLoad;
 			pendingLoad = null;
 			Load(scene);
-			return true;
 		}
 
 		public static void Load(object scene)
