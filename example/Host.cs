@@ -105,12 +105,7 @@ public static class Host
 			if (m == null) continue;
 			object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
 			try { m.Invoke(owner, args); }
-			catch (TargetInvocationException e)
-			{
-				string error = $"{e.InnerException.GetType().Name} in {m.DeclaringType.Name}.{method}: {e.InnerException.Message}";
-				Runtime.Errors.Add(error);
-				Console.WriteLine(error);
-			}
+			catch (TargetInvocationException e) { Runtime.Report(m.DeclaringType, method, e.InnerException); }
 			return;
 		}
 		throw new ArgumentException($"no method {method} on {target}");

@@ -190,13 +190,14 @@ namespace UnityEngine
 		static void Guard(MonoBehaviour mb, string name, Action action)
 		{
 			try { action(); }
-			catch (TargetInvocationException e) { Report(mb, name, e.InnerException); }
-			catch (Exception e) { Report(mb, name, e); }
+			catch (TargetInvocationException e) { Report(mb.GetType(), name, e.InnerException); }
+			catch (Exception e) { Report(mb.GetType(), name, e); }
 		}
 
-		static void Report(MonoBehaviour mb, string name, Exception e)
+		/// <summary>Prints and keeps an exception that a script raised; play goes on.</summary>
+		public static void Report(Type type, string name, Exception e)
 		{
-			string line = $"{e.GetType().Name} in {mb.GetType().Name}.{name}: {e.Message}";
+			string line = $"{e.GetType().Name} in {type.Name}.{name}: {e.Message}";
 			Errors.Add(line);
 			Console.WriteLine(line);
 		}
