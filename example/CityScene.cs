@@ -65,7 +65,7 @@ static class CityScene
 		{
 			g.player = Array(i => Player(i, blood), 3);
 			g.drivingModeposition = Array(i => Go("Start" + i, null, true, null, i * 50f), 10).Select(o => o.transform).ToArray();
-			g.target = Array(i => Go("Target" + i, null, true, null, i * 50f, 40f), 10);
+			g.target = Array(i => Go("Target" + i, null, true, null, i * 50f + 30f, 40f), 10);
 			g.Canvas = canvas;
 			g.camera = camera;
 			g.AIControl = aiControl;

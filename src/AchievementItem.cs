@@ -22,7 +22,7 @@ public class AchievementItem : MonoBehaviour
 		// Fill is progress divided by targetP, so 4 of 10 gives 0.4; targetP must be non-zero.
 		float value=1/targetP;
 		float barP=(value)*Data.Instance.GetAchievementProgressData(name.text);
-		progressSlider.fillAmount += barP;
+		progressSlider.fillAmount = barP;
 
 	}
 

@@ -180,6 +180,7 @@ public class GamePlayStore : MonoBehaviour
 			soundmanager.BtnClickSound ();
 			break;
 		case "btnWatchVideo":
+			GlobalConstant.isGunStor = true;
 			soundmanager.BtnClickSound ();
 			break;
 		case "btnNotNow":
@@ -199,6 +200,7 @@ public class GamePlayStore : MonoBehaviour
 		case "btnHealth":
 			if (GlobalConstant.playerHealth < 100) {
 				GlobalConstant.playerHealth = 100f;
+				money = Data.Instance.GetCoins();
 				money = money - 50;
 				Data.Instance.SetCoins(money);
 				purchaseMsg.SetActive (true);

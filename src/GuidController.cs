@@ -67,6 +67,7 @@ public class GuidController : MonoBehaviour
             {
                
                 HeliRigBody.isKinematic = false;
+                isheliTrigger = false;
             }
             GlobalConstant.isguide = false;
             GlobalConstant.isGuidePanel = false;

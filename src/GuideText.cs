@@ -232,8 +232,8 @@ public class GuideText : MonoBehaviour {
 		if (other.gameObject.tag == "Player" && !isExercisePoint && !isGymDoor && !isGymDoorExit &&
 			!isClubePoint && !isClubePointExit && !isHeliLandInstruction)
 		{
-			// This condition is false only when all three flags are set together.
-			if (!isPassengerPoint || !isPassengerDrop || !isWeaoponPickUpPoint)
+			// This condition is false when any of the three flags is set.
+			if (!isPassengerPoint && !isPassengerDrop && !isWeaoponPickUpPoint)
 			{
 				mapIcon.HideItem();
 				guidController.btnSkip.SetActive(true);

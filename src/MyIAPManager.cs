@@ -42,7 +42,7 @@ public class MyIAPManager : MonoBehaviour
 		{
 			Data.Instance.SetPurchasedPlayer(Enumerable.Range(0, characters.character.Length).ToArray());
 			vehicles.UnlockAllCars();
-			Data.Instance.SetUnlockMissionList(Enumerable.Range(0, missions.levelButtons.Length).ToArray());
+			missions.UnlockAllLevel();
 		}
 		Debug.Log("Purchase of " + productId + " granted");
 	}

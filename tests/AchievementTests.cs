@@ -38,6 +38,14 @@ public class AchievementTests : GameTest
 	}
 
 	[Fact]
+	public void AKillBeforeThePanelFirstOpensFillsTheBarOnce()
+	{
+		Run("pref achievement kill 10 huntsman 8.0", "load 3", "set Huntsman.StatusInGame.hp 0", "frames 2", "click Achievements AchivemetBtn");
+		Assert.Equal(0.9f, Item(4).progressSlider.fillAmount, 3);
+		Assert.Equal("incomplete", Item(4).image.sprite.name);
+	}
+
+	[Fact]
 	public void EachKindOfDeathAddsOnce()
 	{
 		Run("pref mission 1", "load 3", "set Girl.StatusInGame.hp 0", "set Guard.StatusInGame.hp 0", "set M1Police0.StatusInGame.hp 0",

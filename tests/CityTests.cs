@@ -95,6 +95,11 @@ public class CityTests : GameTest
 		Run("click GuidController ContinueButton", "click GuidController ContinueButton");
 		Assert.False(Obj("GuidePanel").activeSelf);
 
+		Run("enter Heli HeliPad");
+		Assert.True(Frozen("Heli"));
+		SkipSentence();
+		Assert.False(Frozen("Heli"));
+
 		Run("enter Player PizzaShop", "frames 3");
 		Assert.False(Get<bl_MiniMapItem>("PizzaShop").icon.activeSelf);
 		Assert.True(Frozen("Player"));
@@ -114,11 +119,6 @@ public class CityTests : GameTest
 		Assert.Equal(1f, Get<UnityEngine.UI.Image>("WhiteScreen").canvasRenderer.GetAlpha());
 		Run("click GuidController ExitButton");
 		Assert.False(Obj("GuidePanel").activeSelf);
-
-		Run("enter Heli HeliPad");
-		Assert.True(Frozen("Heli"));
-		SkipSentence();
-		Assert.False(Frozen("Heli"));
 	}
 
 	string RunAndRead(string command)
@@ -165,7 +165,10 @@ public class CityTests : GameTest
 	[Fact]
 	public void APassengerRidesAndWeaponsArePickedUp()
 	{
-		Run("load 3", "enter PlayerCar PassengerPoint");
+		Run("load 3", "enter Player PassengerPoint");
+		Assert.False(Frozen("Player"));
+		Assert.False(Obj("GuidePanel").activeSelf);
+		Run("enter PlayerCar PassengerPoint");
 		Assert.True(Frozen("PlayerCar"));
 		Assert.True(GlobalConstant.passengerInCar);
 		Assert.True(Get<AIPassenger>("Passenger").enabled);

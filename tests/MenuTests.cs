@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Playables;
 using UnityEngine.UI;
@@ -189,6 +190,8 @@ public class MenuTests : GameTest
 		Assert.False(Obj("BtnUnlockMissions").activeSelf);
 		Run("click MainMenu BtnClick BtnUnlockAll");
 		Assert.Equal(new[] { 0, 1, 2 }, Data.Instance.GetPurchasedPlayer());
+		Assert.Equal(Enumerable.Range(0, 10), Data.Instance.GetUnlockMissionList());
+		Assert.All(Get<LevelSelectionController>("MissionSelection").levelButtons, b => Assert.True(b.interactable));
 
 		Run("load 3", "click WatchVideoStore InAppBuutonClick 1");
 		Assert.Equal(1000, Data.Instance.GetCoins());

@@ -37,6 +37,11 @@ public class StoreTests : GameTest
 		Assert.Equal(50f, GlobalConstant.playerHealth);
 		Assert.Equal(800, Data.Instance.GetCoins());
 		Assert.Equal("800", TextOf("StoreMoney"));
+		Run("enter Player MoneyPickup", "set GlobalConstant.playerHealth 10");
+		int coins = Data.Instance.GetCoins();
+		Run("click GamePlayStore BtnClick btnHealth");
+		Assert.Equal(100f, GlobalConstant.playerHealth);
+		Assert.Equal(coins - 50, Data.Instance.GetCoins());
 		Run("click GamePlayStore LuncheritemBtnClick 1", "click GamePlayStore LuncheritemBtnClick 1");
 		Assert.Equal(20, GlobalConstant.luncerAmo);
 		Assert.True(Obj("NotEnoughMoney").activeSelf);
@@ -75,8 +80,9 @@ public class StoreTests : GameTest
 		Run("set Application.internetReachability NotReachable", "click WatchVideoStore BtnClick watc2");
 		Assert.True(Obj("VideoError").activeSelf);
 		Assert.Equal(2, Count("Ad rewardedVideo showing"));
-		Run("click WatchVideoStore BtnClick btnErrorOk", "set GlobalConstant.isGunStor true", "click WatchVideoStore BtnClick btnCancel");
+		Run("click WatchVideoStore BtnClick btnErrorOk", "click GamePlayStore BtnClick btnWatchVideo", "click WatchVideoStore BtnClick btnCancel");
 		Assert.True(Obj("GunStore").activeSelf);
+		Assert.False(Obj("MainControl").activeSelf);
 		Run("click WatchVideoStore BtnClick BtnWatchVideoPannel", "click WatchVideoStore BtnClick btnCancel");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Obj("MainControl").activeSelf);
