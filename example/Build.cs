@@ -57,7 +57,7 @@ static class Build
 
 	public static Sprite Sprite(string name, float width = 1f, float height = 1f)
 	{
-		return new Sprite { name = name, bounds = new Bounds(Vector3.zero, new Vector3(width, height, 0f)) };
+		return new Sprite { name = name, bounds = new Bounds { size = new Vector3(width, height, 0f) } };
 	}
 
 	/// <summary>Sets a private [SerializeField] field, as the Inspector does.</summary>

@@ -46,9 +46,12 @@ public static class Host
 					string refused = Runtime.Contact(p[0], Find(p[1]), Find(p[2]));
 					if (refused != null) Console.WriteLine(refused);
 					break;
-				case "set": Set(p[1], p[2]); break;
+				case "set": Member(p[1], p[2]); break;
 				case "pref": Pref(string.Join(" ", p.Skip(1).Take(p.Length - 2)), p[p.Length - 1]); break;
-				case "show": Show(p.Length > 1 ? Find(p[1]) : null); break;
+				case "show":
+					if (p.Length > 1 && p[1].Contains('.')) Console.WriteLine(Member(p[1]));
+					else Show(p.Length > 1 ? Find(p[1]) : null);
+					break;
 				default: Console.WriteLine("unknown command: " + p[0]); break;
 			}
 		}
@@ -117,8 +120,9 @@ public static class Host
 		return System.Convert.ChangeType(value, type, Invariant);
 	}
 
-	/// <summary>Type.member for a static, object.Component.member for a component's.</summary>
-	static void Set(string target, string value)
+	/// <summary>Type.member for a static, object.Component.member for a component's: its value, or
+	/// with a value given, sets it.</summary>
+	static object Member(string target, string value = null)
 	{
 		string[] parts = target.Split('.');
 		object owner = null;
@@ -136,9 +140,11 @@ public static class Host
 		string member = parts[parts.Length - 1];
 		FieldInfo field = type.GetField(member, flags);
 		PropertyInfo property = type.GetProperty(member, flags);
+		if (value == null && (field != null || property != null)) return field != null ? field.GetValue(owner) : property.GetValue(owner);
 		if (field != null) field.SetValue(owner, Convert(value, field.FieldType));
 		else if (property != null && property.CanWrite) property.SetValue(owner, Convert(value, property.PropertyType));
-		else throw new ArgumentException("no settable " + member + " on " + type.Name);
+		else throw new ArgumentException($"no {(value == null ? "" : "settable ")}{member} on {type.Name}");
+		return value;
 	}
 
 	static void Pref(string key, string value)
@@ -181,6 +187,7 @@ public static class Host
 			if (c is Animator a && a.parameters.Count > 0)
 				s += " {" + string.Join(" ", a.parameters.OrderBy(kv => kv.Key).Select(kv => kv.Key + "=" + (kv.Value is float f ? f.ToString("0.##", Invariant) : kv.Value))) + "}";
 			if (c is Rigidbody body && body.isKinematic) s += " kinematic";
+			if (c is StatusInGame status) s += " hp=" + status.hp.ToString(Invariant);
 			if (c is TouchController tc) s += " zones on: " + string.Join(",", tc.touchZones.Where(z => z.enableGetButton).Select(z => z.name));
 			if ((c is Behaviour be && !be.enabled) || (c is Collider co && !co.enabled) || (c is Renderer r && !r.enabled))
 				s += $" [{c.GetType().Name} off]";

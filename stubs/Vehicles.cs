@@ -16,7 +16,7 @@ public class GameControl : MonoBehaviour
 	}
 }
 
-public enum VehicleStatus { Player, EmptyOn, EmptyOff }
+public enum VehicleStatus { Player, EmptyOn }
 
 public class AIVehicle : MonoBehaviour
 {

@@ -123,12 +123,12 @@ namespace UnityEngine.AI
 		public Vector3 position;
 	}
 
-	/// <summary>Flat ground everywhere: a point samples as itself.</summary>
+	/// <summary>Flat ground everywhere at height 0: a point samples as the ground below or above it.</summary>
 	public static class NavMesh
 	{
 		public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
 		{
-			hit = new NavMeshHit { position = sourcePosition };
+			hit = new NavMeshHit { position = new Vector3(sourcePosition.x, 0f, sourcePosition.z) };
 			return true;
 		}
 	}

@@ -91,9 +91,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-
-	public class AsyncOperation { }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -111,11 +109,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name) => Runtime.RequestLoad(name);
 		public static void LoadLevel(int index) => Runtime.RequestLoad(index);
 
-		public static AsyncOperation LoadLevelAsync(string name)
-		{
-			Runtime.RequestLoad(name);
-			return new AsyncOperation();
-		}
+		public static void LoadLevelAsync(string name) => Runtime.RequestLoad(name);
 	}
 
 	public static class QualitySettings
@@ -166,10 +160,6 @@ namespace UnityEngine.SceneManagement
 	{
 		public static void LoadScene(int index) => Runtime.RequestLoad(index);
 
-		public static AsyncOperation LoadSceneAsync(int index)
-		{
-			Runtime.RequestLoad(index);
-			return new AsyncOperation();
-		}
+		public static void LoadSceneAsync(int index) => Runtime.RequestLoad(index);
 	}
 }
