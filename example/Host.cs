@@ -94,7 +94,7 @@ public static class Host
 	/// <summary>A public method of the active object's components, or else of a static class by that name.</summary>
 	static void Click(string target, string method, string arg)
 	{
-		Type staticClass = typeof(GlobalConstant).Assembly.GetType(target);
+		Type staticClass = TypeNamed(target);
 		object[] owners = { null };
 		if (staticClass == null || !staticClass.IsAbstract || !staticClass.IsSealed)
 		{
@@ -113,6 +113,9 @@ public static class Host
 		}
 		throw new ArgumentException($"no method {method} on {target}");
 	}
+
+	/// <summary>A type of the game or of the engine's stand-in, by its name without namespace.</summary>
+	static Type TypeNamed(string name) => typeof(GlobalConstant).Assembly.GetTypes().FirstOrDefault(t => t.Name == name);
 
 	static object Convert(string value, Type type)
 	{
@@ -135,7 +138,7 @@ public static class Host
 			type = owner.GetType();
 		}
 		else
-			type = typeof(GlobalConstant).Assembly.GetTypes().FirstOrDefault(t => t.Name == parts[0]) ?? throw new ArgumentException("no type " + parts[0]);
+			type = TypeNamed(parts[0]) ?? throw new ArgumentException("no type " + parts[0]);
 		var flags = BindingFlags.Public | (owner == null ? BindingFlags.Static : BindingFlags.Instance);
 		string member = parts[parts.Length - 1];
 		FieldInfo field = type.GetField(member, flags);

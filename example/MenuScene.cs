@@ -108,7 +108,7 @@ static class MenuScene
 			l.StartButton = Go("BtnStart", missions);
 			l.LockMissionImage = Go("MissionLocked", missions, false);
 			l.InAppButton = Go("BtnUnlockMissions", missions, false);
-			l.targetKill = new[] { 0, 2, 2, 1, 1, 2, 2, 2 };
+			l.targetKill = CityScene.MissionEnemy[..buttons.Length];
 		});
 
 		iap.characters = selection;

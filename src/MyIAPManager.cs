@@ -34,16 +34,12 @@ public class MyIAPManager : MonoBehaviour
 		}
 		Data.Instance.SetCoins(Data.Instance.GetCoins() + coins);
 		int product = System.Array.FindIndex(purchaseIDController, p => p.purchaseID == productId);
-		if (product == 4)
-			missions.UnlockAllLevel();
-		if (product == 7)
-			vehicles.UnlockAllCars();
 		if (product == 5)
-		{
 			Data.Instance.SetPurchasedPlayer(Enumerable.Range(0, characters.character.Length).ToArray());
-			vehicles.UnlockAllCars();
+		if (product == 4 || product == 5)
 			missions.UnlockAllLevel();
-		}
+		if (product == 7 || product == 5)
+			vehicles.UnlockAllCars();
 		Debug.Log("Purchase of " + productId + " granted");
 	}
 }

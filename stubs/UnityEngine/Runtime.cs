@@ -120,8 +120,7 @@ namespace UnityEngine
 		{
 			if (c is MonoBehaviour mb && Live(c.gameObject))
 			{
-				mb.awoken = true;
-				Call(mb, "Awake");
+				Awaken(mb);
 				if (mb.enabled) Call(mb, "OnEnable");
 			}
 		}
@@ -140,9 +139,17 @@ namespace UnityEngine
 			if (!mb.enabled) Call(mb, "OnDisable");
 			else
 			{
-				if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
+				Awaken(mb);
 				Call(mb, "OnEnable");
 			}
+		}
+
+		/// <summary>Awake runs once for a script, the first time it is live.</summary>
+		static void Awaken(MonoBehaviour mb)
+		{
+			if (mb.awoken) return;
+			mb.awoken = true;
+			Call(mb, "Awake");
 		}
 
 		static void Activate(GameObject go)
@@ -150,7 +157,7 @@ namespace UnityEngine
 			if (!go.activeSelf || go.destroyed) return;
 			foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake"); }
+				Awaken(mb);
 				if (mb.enabled && go.activeInHierarchy) Call(mb, "OnEnable");
 			}
 			foreach (var child in go.transform.children.ToList()) Activate(child.gameObject);
