@@ -310,7 +310,12 @@ namespace UnityEngine
 				if (!c.done && c.stepFrame < frameCount && c.resumeAt <= Time.time) Step(c);
 			coroutines.RemoveAll(c => c.done);
 			foreach (var d in destroys.Where(d => d.at <= Time.time).ToList()) { destroys.Remove(d); Destroy(d.obj, 0f); }
-			foreach (var l in later.Where(l => l.frame < frameCount).ToList()) { later.Remove(l); l.action(); }
+			foreach (var l in later.Where(l => l.frame < frameCount).ToList())
+			{
+				later.Remove(l);
+				try { l.action(); }
+				catch (Exception e) { Report(e.TargetSite?.DeclaringType ?? typeof(Runtime), e.TargetSite?.Name ?? "Later", e); }
+			}
 			Input.NextFrame();
 			FlushLoad();
 		}
