@@ -137,8 +137,8 @@ public class AchievementManager : MonoBehaviour
 					}
 				// Concatenating with string.Empty turns the integer into text.
 				itemInfo.rewardText.text = Achievements [i].RewardPoints + string.Empty;
-				// Kept on the item so AchievementUpdater.Add can compare against it. That check
-				// needs equality, while loading here accepts any progress at or above the target.
+				// Kept on the item so AchievementUpdater.Add can compare against it. Both that check
+				// and loading here count any progress at or above the target as complete.
 				itemInfo.targetP = Achievements [i].TargetProgress;
 				// Set the parent of the achivementInstance  to the container
 				if (achivementContainer != null)

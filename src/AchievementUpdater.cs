@@ -32,7 +32,9 @@ public class AchievementUpdater : MonoBehaviour
     {
         get
         {
-            if (instance == null)
+            // A MonoBehaviour made with new has no engine object and compares equal to null, so
+            // only the reference itself tells whether one was made.
+            if (ReferenceEquals(instance, null))
             {
                 instance = new AchievementUpdater();
             }
@@ -74,10 +76,10 @@ public class AchievementUpdater : MonoBehaviour
         achievementManager.achivementList[UpdatedItemIndex].BarProgress();
 
         //Check the achievement limit,and change icon if completed 
-        if (Data.Instance.GetAchievementProgressData(name) == achievementManager.achivementList[UpdatedItemIndex].targetP)
+        if (currentprogress < achievementManager.achivementList[UpdatedItemIndex].targetP && Data.Instance.GetAchievementProgressData(name) >= achievementManager.achivementList[UpdatedItemIndex].targetP)
         {
-            // Reached only when the saved total equals targetP exactly. With target 3, going from
-            // 2 to 3 lands here, but going from 2 to 4 does not.
+            // Reached once, on the call that takes the saved total from below targetP to targetP or
+            // above. With target 3, going from 2 to 3 or from 2 to 4 lands here, from 3 to 4 does not.
             achievementManager.achivementList[UpdatedItemIndex].image.sprite = achievementManager.Achievements[UpdatedItemIndex].IconComplete;
 
             // Adds one to the unclaimed count that AchievementManager.Update shows in the badge.

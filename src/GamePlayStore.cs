@@ -198,9 +198,11 @@ public class GamePlayStore : MonoBehaviour
 			soundmanager.BtnClickSound ();
 			break;
 		case "btnHealth":
-			if (GlobalConstant.playerHealth < 100) {
+			money = Data.Instance.GetCoins();
+			if (money < 50) {
+				notEnoghMoneyPannel.SetActive (true);
+			} else if (GlobalConstant.playerHealth < 100) {
 				GlobalConstant.playerHealth = 100f;
-				money = Data.Instance.GetCoins();
 				money = money - 50;
 				Data.Instance.SetCoins(money);
 				purchaseMsg.SetActive (true);

@@ -85,14 +85,14 @@ public class ObjectSelection : MonoBehaviour
   
     public void CharacterBtn(int IndexNum)
     {
-        index = IndexNum;
         // The bound is bg.Length, while next and previous use character.Length. Index is stored
-        // before the check, so an out-of-range value stays in index after the early return.
+        // after the check, so an out-of-range value leaves index as it was.
         if (IndexNum > bg.Length - 1)
         {
             IndexNum = bg.Length - 1;
             return;
         }
+        index = IndexNum;
         mainMenuCamera.target = camePosList[IndexNum];
         Data.Instance.SetPlayer(IndexNum);
         soundManager.BtnClickSound();
@@ -200,6 +200,7 @@ public class ObjectSelection : MonoBehaviour
     public void SelectBtn()
     {
         soundManager.BtnClickSound();
+        isLoading = true;
 
         Application.LoadLevelAsync("LoadingScene");
     }

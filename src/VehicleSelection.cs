@@ -83,14 +83,13 @@ public class VehicleSelection : MonoBehaviour
     }
     public void VehicleBtn(int IndexNum)
     {
-        index = IndexNum;
-        // An index past the last model returns without changing the view, but index has already
-        // been stored.
+        // An index past the last model returns without changing the view or index.
         if (IndexNum > vehicleModel.Length - 1)
         {
             IndexNum = vehicleModel.Length - 1;
             return;
         }
+        index = IndexNum;
         // Every model is hidden first so that only the chosen one stays visible.
         for (int i = 0; i <= vehicleModel.Length - 1; i++)
         {

@@ -57,10 +57,11 @@ public class AchievementTests : GameTest
 	}
 
 	[Fact]
-	public void ProgressThatPassesTheTargetWithoutEqualItGivesNoClaim()
+	public void ProgressThatPassesTheTargetWithoutEqualItCompletes()
 	{
 		Run("pref achievement kill 10 huntsman 9.5", "load 3", "set Huntsman.StatusInGame.hp 0", "frames 2", "click Achievements AchivemetBtn");
-		Assert.False(Item(4).claimBtn.activeSelf);
-		Assert.False(Obj("Badge").activeSelf);
+		Assert.True(Item(4).claimBtn.activeSelf);
+		Assert.Equal("complete", Item(4).image.sprite.name);
+		Assert.Equal("1", TextOf("BadgeText"));
 	}
 }

@@ -51,13 +51,18 @@ public class StoreTests : GameTest
 	}
 
 	[Fact]
-	public void ARefillAtOrAboveItsLevelCostsNothing()
+	public void ARefusedRefillCostsNothing()
 	{
 		Run("pref coins 2000", "load 3", "set GlobalConstant.playerHealth 50", "click GamePlayStore HealthitemBtnClick Half");
 		Assert.Equal(2000, Data.Instance.GetCoins());
 		Assert.True(Obj("HealthNotice").activeSelf);
 		Run("click GamePlayStore BtnClick btnOk");
 		Assert.False(Obj("HealthNotice").activeSelf);
+
+		Run("pref coins 30", "set GlobalConstant.playerHealth 10", "click GamePlayStore BtnClick btnHealth");
+		Assert.Equal(30, Data.Instance.GetCoins());
+		Assert.Equal(10f, GlobalConstant.playerHealth);
+		Assert.True(Obj("NotEnoughMoney").activeSelf);
 	}
 
 	[Fact]
