@@ -218,8 +218,9 @@ static class CityScene
 		});
 	}
 
-	/// <summary>A character whose death counts: its hp, its walk, its kill rules and its arrow.</summary>
-	static KillStatusUpdate Character(string name, GameObject parent, float x, float z, System.Action<KillStatusUpdate> flags)
+	/// <summary>A character whose death counts: its hp, its walk, its kill rules and, unless arrow is
+	/// false, its arrow.</summary>
+	static KillStatusUpdate Character(string name, GameObject parent, float x, float z, System.Action<KillStatusUpdate> flags, bool arrow = true)
 	{
 		var go = Go(name, parent, true, "Human", x, z);
 		go.Add<CapsuleCollider>();
@@ -227,7 +228,7 @@ static class CityScene
 		return go.Add<KillStatusUpdate>(k =>
 		{
 			k.status = go.Add<StatusInGame>();
-			k.arrowObj = Go("EnemyArrow", go, false);
+			if (arrow) k.arrowObj = Go("EnemyArrow", go, false);
 			flags(k);
 		});
 	}
@@ -253,7 +254,8 @@ static class CityScene
 		{
 			for (int k = 0; k <= MissionEnemy[m]; k++)
 			{
-				var p = Character("M" + m + "Police" + k, missions[m], m * 50f + 3f + k, 5f, c => { c.policeman = true; c.police = true; });
+				// The policeman past the mission's target carries no arrow.
+				var p = Character("M" + m + "Police" + k, missions[m], m * 50f + 3f + k, 5f, c => { c.policeman = true; c.police = true; }, k < MissionEnemy[m]);
 				if (m == 1) police.Add(p.GetComponent<AICharacterControl>());
 			}
 			Character("M" + m + "Civilian", missions[m], m * 50f - 3f, 5f, c => { c.civilin = true; c.male = true; });

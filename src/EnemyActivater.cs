@@ -40,9 +40,10 @@ public class EnemyActivater : MonoBehaviour
                         for (int i = 0; i <= nearObjController.Count - 1; i++)
                         {
                             nearObjController[i].activeEnemy = true;
-                            // Every listed enemy needs a KillStatusUpdate with an arrowObj set
-                            // here, unlike the player branch, which checks arrowObj for null.
-                            nearObjController[i].GetComponent<KillStatusUpdate>().arrowObj.SetActive(true);
+                            // Every listed enemy needs a KillStatusUpdate; as in the player branch,
+                            // an enemy without an arrowObj is woken with no arrow shown.
+                            if (nearObjController[i].GetComponent<KillStatusUpdate>().arrowObj != null)
+                                nearObjController[i].GetComponent<KillStatusUpdate>().arrowObj.SetActive(true);
                         }
                     }
                 }
@@ -74,8 +75,9 @@ public class EnemyActivater : MonoBehaviour
                 for (int i = 0; i <= nearObjController.Count - 1; i++)
                 {
                     nearObjController[i].activeEnemy = true;
-                    // Same as the vehicle branch: arrowObj must be set on each enemy.
-                    nearObjController[i].GetComponent<KillStatusUpdate>().arrowObj.SetActive(true);
+                    // Same as the vehicle branch: an enemy without an arrowObj shows no arrow.
+                    if (nearObjController[i].GetComponent<KillStatusUpdate>().arrowObj != null)
+                        nearObjController[i].GetComponent<KillStatusUpdate>().arrowObj.SetActive(true);
                 }
 
             }

@@ -12,6 +12,10 @@ public class FightController : MonoBehaviour {
     /// isPress blocks a new attack until the matching Stop method clears it.
     /// </summary>
     bool isPress;
+    /// <summary>
+    /// Touch presses last one frame, so Update latches them until the next physics step.
+    /// </summary>
+    bool punchDown, kickDown;
 
     int runStateHash = Animator.StringToHash("Base Layer.Run");
     /// <summary>
@@ -27,6 +31,12 @@ public class FightController : MonoBehaviour {
         source = GetComponent<AudioSource>();
         TPSCamera = Camera.main;
         GlobalConstant.isWalkOnWater = false;
+    }
+
+    void Update()
+    {
+        punchDown |= CFInput.GetButtonDown("punch");
+        kickDown |= CFInput.GetButtonDown("kick");
     }
 
     /// <summary>
@@ -103,7 +113,7 @@ public class FightController : MonoBehaviour {
         else
         {
             // Touch mode uses Control Freak button presses instead of keyboard keys.
-            if (CFInput.GetButtonDown("punch") && !isPress)
+            if (punchDown && !isPress)
             {
                 Quaternion cameraRotation = Quaternion.Euler(0f, TPSCamera.transform.rotation.eulerAngles.y + 10, 0f);
                 transform.rotation = Quaternion.Slerp(transform.rotation, cameraRotation, Time.deltaTime * 100);
@@ -116,7 +126,7 @@ public class FightController : MonoBehaviour {
                 GlobalConstant.isAttack = true;
                
 			}
-			if (CFInput.GetButtonDown("kick") && !isPress)
+			if (kickDown && !isPress)
             {
                 animstate = kickAnimStateSequence[Random.Range(0, kickAnimStateSequence.Length)];
                 Quaternion cameraRotation = Quaternion.Euler(0f, TPSCamera.transform.rotation.eulerAngles.y + 10, 0f);
@@ -144,6 +154,7 @@ public class FightController : MonoBehaviour {
                 }
             }
         }
+        punchDown = kickDown = false;
 
 
 

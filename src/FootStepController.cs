@@ -4,6 +4,7 @@ using UnityEngine.SceneManagement;
 
 public class FootStepController : MonoBehaviour
 {
+    int waterCount;
 
     // Use this for initialization
     void Start()
@@ -17,8 +18,9 @@ public class FootStepController : MonoBehaviour
     {
         if (other.gameObject.tag == "water")
         {
-			// Entering and leaving overlapping water triggers flips the flag on each exit, even if
-			// another water trigger still holds the player.
+			// Overlapping water triggers are counted, so the flag clears only when the player has
+			// left the last of them.
+			waterCount++;
 			GlobalConstant.isWalkOnWater = true;
         }
         
@@ -29,7 +31,8 @@ public class FootStepController : MonoBehaviour
     {
         if (other.gameObject.tag == "water")
         {
-			GlobalConstant.isWalkOnWater = false;
+			waterCount--;
+			GlobalConstant.isWalkOnWater = waterCount > 0;
         }	
 
     }

@@ -38,7 +38,9 @@ public class NavmeshController : MonoBehaviour
         {
             if (agent.pathPending)
                 return;
-            RandomNavmeshLocation(20);
+            // As in Start, a new point is picked once the agent is almost still.
+            if (agent.desiredVelocity.magnitude < 0.1f)
+                agent.SetDestination(RandomNavmeshLocation(20));
         }
 
     }

@@ -16,6 +16,8 @@ public class ParticilController : MonoBehaviour {
        if(GameControl.FlyinControlOn ==false && isActive == true)
         {
             isActive = false;
+            // A flame start still pending from this flight must not fire during the next one.
+            CancelInvoke("ActiveObject");
             fireparticleLeft.SetActive(false);
             fireparticlRight.SetActive(false);
         }

@@ -9,6 +9,7 @@ public partial class ThirdPersonUserControl : MonoBehaviour
     private ThirdPersonCharacter m_Character; // A reference to the ThirdPersonCharacter on the object
     private Transform m_Cam;                  // A reference to the main camera in the scenes transform
     private bool m_Jump;
+    private bool m_SwitchToShoot, m_SwitchToFight;
     public Camera TPSCamera;
 	public float fastSpeed = 1.8f;
 	public float normalSpeed = 1f;
@@ -121,6 +122,14 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 			}
             
         }
+		// The control switch presses are latched the same way, so a frame without a physics step
+		// keeps them and a frame with several steps acts on them once.
+		if (GameControl.manager.controlMode == ControlMode.simple) {
+			m_SwitchToFight |= Input.GetKeyDown (KeyCode.T);
+		} else if (GameControl.manager.controlMode == ControlMode.touch) {
+			m_SwitchToShoot |= CFInput.GetButtonDown ("SwichControlShoot");
+			m_SwitchToFight |= CFInput.GetButtonDown ("SwichControlFight");
+		}
     }
 
 
@@ -172,7 +181,7 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 
 		if (GlobalConstant.isSwmming)
 		{
-			if (h > 0 || v>0)
+			if (h != 0 || v != 0)
 				swimingSoundSource.SetActive (true);
 			else
 				swimingSoundSource.SetActive (false);
@@ -273,8 +282,8 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 				m_Character.m_MoveSpeedMultiplier = normalSpeed;
 				GlobalConstant.isFastRunnig = false;
 			}
-			// GetKey repeats this whole switch on every step while B is held. T below uses
-			// GetKeyDown and runs once per press.
+			// GetKey repeats this whole switch on every step while B is held. T below is a
+			// press latched in Update and runs once per press.
 			if (Input.GetKey (KeyCode.B)) 
 			{
 				if (!GlobalConstant.isShootingMode)
@@ -321,7 +330,7 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 
 				
 			}
-			if (Input.GetKeyDown (KeyCode.T)) 
+			if (m_SwitchToFight) 
 			{
 					
 				GlobalConstant.isShootControlOn = false;
@@ -361,7 +370,7 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 				}
 			if (GlobalConstant.isSwmming)
 			{
-				if (h > 0 || v>0)
+				if (h != 0 || v != 0)
 					swimingSoundSource.SetActive (true);
 				else
 					swimingSoundSource.SetActive (false);
@@ -374,7 +383,8 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 			if (GlobalConstant.isShootControlOn) {
 				if (GlobalConstant.isPistol) {
 			
-					if (CFInput.GetButton ("Fire1")) {
+					// Holding fire with no ammo is handled as a release.
+					if (CFInput.GetButton ("Fire1") && GlobalConstant.ammoCount > 0) {
 			
 							// Touch firing only reacts while ammo is above zero.
 							if (GlobalConstant.ammoCount >0)
@@ -404,7 +414,7 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 						firMuzzules [GlobalConstant.CurrrentGun].firMuzzul.SetActive (false);
 					}
 				} else {
-				if (CFInput.GetButton ("Fire1")) {
+				if (CFInput.GetButton ("Fire1") && GlobalConstant.ammoCount > 0) {
 						if (GlobalConstant.ammoCount >0)
 						{
 							animator.SetBool ("isShooting", true);
@@ -454,7 +464,7 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 						m_Character.m_MoveSpeedMultiplier = normalSpeed;
 						GlobalConstant.isFastRunnig = false;
 					}
-			if (CFInput.GetButtonDown ("SwichControlShoot")) {
+			if (m_SwitchToShoot) {
 				
 				if (!GlobalConstant.isShootingMode)
 				{
@@ -495,7 +505,7 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 				touchControl.touchZones [6].disableGui = true;
 				touchControl.touchZones [6].enableGetButton = false;
 			}
-			if (CFInput.GetButtonDown ("SwichControlFight")) 
+			if (m_SwitchToFight) 
 			{
 				
 				GlobalConstant.isShootControlOn = false;
@@ -553,6 +563,7 @@ public partial class ThirdPersonUserControl : MonoBehaviour
         // The jump is consumed only here, after Move has received it. Update keeps it latched
         // until then, so a press seen between physics steps is not lost.
         m_Jump = false;
+        m_SwitchToShoot = m_SwitchToFight = false;
     }
 	public void GunHide()
 	{

@@ -89,7 +89,8 @@ public class PlayerTests : GameTest
 		Run("wait 0.95");
 		Assert.False(Anim.GetBool("isKick") || Anim.GetBool("isKick2"));
 
-		Run("set GameControl.GameControl.controlMode touch", "button punch");
+		// A press is acted on at the next physics step, also when frames without one come between.
+		Run("set GameControl.GameControl.controlMode touch", "set Time.fixedDeltaTime 0.1", "button punch", "frames 6");
 		Assert.True(Anim.GetBool("isPunch"));
 	}
 
@@ -131,7 +132,7 @@ public class PlayerTests : GameTest
 			if (Obj("Muzzle").activeSelf) flashes++;
 		}
 		Assert.Equal(2, flashes);
-		Run("key T");
+		Run("set Time.fixedDeltaTime 0.1", "key T", "frames 6");
 		Assert.False(Obj("Pistol").activeSelf);
 		Assert.True(zones[5].enableGetButton);
 	}
@@ -147,17 +148,23 @@ public class PlayerTests : GameTest
 	[Fact]
 	public void TouchControlsSwitchAndFireOnlyWithAmmo()
 	{
-		Run("pref items 0,1", "load 3", "set GameControl.GameControl.controlMode touch", "button SwichControlShoot");
+		Run("pref items 0,1", "load 3", "set GameControl.GameControl.controlMode touch", "button SwichControlShoot", "frames 1");
 		Assert.True(GlobalConstant.isShootControlOn);
 		Assert.True(Get<TouchController>("TouchController").touchZones[1].enableGetButton);
 		Run("button Fire1 5");
 		Assert.False(Anim.GetBool("isShooting"));
 		Run("set GlobalConstant.ammoCount 10", "button Fire1 5");
 		Assert.True(Anim.GetBool("isShooting"));
+		Run("set GlobalConstant.ammoCount 0", "button Fire1 2");
+		Assert.False(Anim.GetBool("isShooting") || GlobalConstant.shootPos);
+		Run("set GlobalConstant.isPistol true", "set GlobalConstant.ammoCount 10", "button Fire1 2");
+		Assert.True(Anim.GetBool("isPistol"));
+		Run("set GlobalConstant.ammoCount 0", "button Fire1 2");
+		Assert.False(Anim.GetBool("isPistol") || GlobalConstant.shootPos);
 		Run("set GlobalConstant.CurrrentGun 1", "set GlobalConstant.isSwitchButtonPress true", "frames 1");
 		Assert.True(Obj("Rifle").activeSelf && !Obj("Pistol").activeSelf);
 		Assert.False(GlobalConstant.isSwitchButtonPress);
-		Run("button SwichControlFight");
+		Run("button SwichControlFight", "frames 1");
 		Assert.False(GlobalConstant.isShootControlOn);
 		Assert.False(Obj("Rifle").activeSelf);
 
@@ -167,6 +174,11 @@ public class PlayerTests : GameTest
 		Assert.False(Obj("Rifle").activeSelf);
 		Run("click Player BagOn", "click Player GunHide");
 		Assert.False(Obj("Bag").activeSelf);
+
+		Run("set Time.fixedDeltaTime 0.1", "button SwichControlShoot", "frames 6");
+		Assert.True(GlobalConstant.isShootControlOn);
+		Run("button SwichControlFight", "frames 6");
+		Assert.False(GlobalConstant.isShootControlOn);
 	}
 
 	[Fact]
@@ -175,6 +187,7 @@ public class PlayerTests : GameTest
 		Run("pref mission 1", "load 3", "enter PlayerBike M1Activator");
 		Assert.True(Get<AICharacterControl>("M1Police0").activeEnemy);
 		Assert.True(Obj("M1Police0").transform.GetChild(0).gameObject.activeSelf);
+		Assert.True(Get<AICharacterControl>("M1Police2").activeEnemy);
 
 		Run("set GlobalConstant.runOnFire true", "wait 0.3");
 		Assert.False(GlobalConstant.runOnFire);
@@ -193,10 +206,12 @@ public class PlayerTests : GameTest
 	}
 
 	[Fact]
-	public void AnAIVehicleWakesNobody()
+	public void AnAIVehicleWakesNobodyAndTheHeliWakesAll()
 	{
 		Run("pref mission 1", "load 3", "enter TrafficCar M1Activator");
 		Assert.False(Get<AICharacterControl>("M1Police0").activeEnemy);
 		Assert.True(Get<SphereCollider>("M1Activator").enabled);
+		Run("enter Heli M1Activator");
+		Assert.True(Get<AICharacterControl>("M1Police0").activeEnemy && Get<AICharacterControl>("M1Police2").activeEnemy);
 	}
 }

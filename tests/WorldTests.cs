@@ -80,6 +80,15 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
+	public void TheNavmeshWalkerGoesOnToNewPoints()
+	{
+		Run("load 3", "wait 4");
+		Vector3 first = Obj("NavmeshNPC").transform.position;
+		Run("wait 4");
+		Assert.NotEqual(first, Obj("NavmeshNPC").transform.position);
+	}
+
+	[Fact]
 	public void TheCullingObjectTurnsOnlyNearRenderersBackOn()
 	{
 		Run("load 3", "wait 2.9");

@@ -133,6 +133,7 @@ namespace UnityEngine
 
 		public static void print(object message) => Console.WriteLine(message);
 		public void Invoke(string methodName, float time) => Runtime.AddInvoke(this, methodName, time);
+		public void CancelInvoke(string methodName) => Runtime.CancelInvoke(this, methodName);
 		public Coroutine StartCoroutine(IEnumerator routine) => Runtime.StartCoroutine(this, routine, null);
 		public Coroutine StartCoroutine(string methodName) => Runtime.StartCoroutine(this, (IEnumerator)Runtime.Method(GetType(), methodName).Invoke(this, null), methodName);
 		public void StopCoroutine(string methodName) => Runtime.StopCoroutines(this, methodName);

@@ -52,6 +52,7 @@ namespace UnityEngine
 			quitRequested = false;
 			Time.time = fixedTime = 0f;
 			Time.timeScale = 1f;
+			Time.fixedDeltaTime = 1f / 60f;
 			frameCount = 0;
 			Input.Clear();
 		}
@@ -210,6 +211,7 @@ namespace UnityEngine
 		}
 
 		internal static void AddInvoke(MonoBehaviour mb, string method, float delay) => invokes.Add((mb, method, Time.time + delay));
+		internal static void CancelInvoke(MonoBehaviour mb, string method) => invokes.RemoveAll(i => i.target == mb && i.method == method);
 
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
 		{
