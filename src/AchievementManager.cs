@@ -94,7 +94,7 @@ public class AchievementManager : MonoBehaviour
 		for (int i = 0; i < Achievements.Length; i++)
 			{
 				//instanciate AchievementItem prefab 
-				GameObject achivementInstance = (GameObject)Instantiate (achivementPrefeb);
+				GameObject achivementInstance = Instantiate (achivementPrefeb);
 
 				// The prefab must carry an AchievementItem, and its name, Description, image,
 				// claimBtn and rewardText references must be set.

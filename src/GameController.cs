@@ -41,7 +41,7 @@ public class GameController : MonoBehaviour
 		// The saved mission index chooses both the spawn point and target, so drivingModeposition
 		// and target must have an entry for every mission; Data.Instance chooses the player
 		// prefab.
-		ply=  Instantiate(player [Data.Instance.GetPlayer ()], drivingModeposition [PlayerPrefs.GetInt ("mission")].transform.position, Quaternion.Euler (0f, player_y, 0f)) as GameObject;
+		ply=  Instantiate(player [Data.Instance.GetPlayer ()], drivingModeposition [PlayerPrefs.GetInt ("mission")].transform.position, Quaternion.Euler (0f, player_y, 0f));
 		// The spawned player needs an ArrowManager to point at the mission target.
 		ply.GetComponent<ArrowManager> ().target = target [PlayerPrefs.GetInt ("mission")].GetComponent<Transform>();
 		camera.GetComponent<FollowTargetCamera> ().target = ply.transform;

@@ -45,7 +45,7 @@ public class VehicleSelection : MonoBehaviour
         purchasedCarList = Data.Instance.GetPurchaseCarList();
         t_Coins = Data.Instance.GetCoins();
         totalCoins.text = Data.Instance.GetCoins() + "";
-        soundManager = FindObjectOfType(typeof(SoundManger)) as SoundManger;
+        soundManager = FindObjectOfType<SoundManger>();
 
         // The scene must hold an object named "MyIAPManager" with this component. Otherwise Find
         // returns null and GetComponent throws.

@@ -31,7 +31,7 @@ public class WatchVideoStore : MonoBehaviour
     }
     void Start()
     {
-        soundmanager = FindObjectOfType(typeof(SoundManger)) as SoundManger;
+        soundmanager = FindObjectOfType<SoundManger>();
         watchvideoCount[0].text = Data.Instance.GetWatchVideo1() + "";
         watchvideoCount[1].text = Data.Instance.GetWatchVideo2() + "";
         watchvideoCount[2].text = Data.Instance.GetWatchVideo3() + "";

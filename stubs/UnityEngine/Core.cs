@@ -32,11 +32,9 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t = 0f) => Runtime.Destroy(obj, t);
 
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-
-		public static Object FindObjectOfType(Type type)
+		public static T FindObjectOfType<T>() where T : Object
 		{
-			return Runtime.ActiveObjects().SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+			return Runtime.ActiveObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
 		}
 	}
 
