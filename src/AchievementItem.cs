@@ -20,23 +20,18 @@ public class AchievementItem : MonoBehaviour
 	void Start () {
 		print("Name" + name + "TargetP" + targetP);
 		// Fill is progress divided by targetP, so 4 of 10 gives 0.4; targetP must be non-zero.
-		float value=1/targetP;
-		float barP=(value)*Data.Instance.GetAchievementProgressData(name.text);
-		progressSlider.fillAmount = barP;
+		progressSlider.fillAmount = 1 / targetP * Data.Instance.GetAchievementProgressData(name.text);
 
 	}
 
 	public void BarProgress()
 	{
-		float value = 1 / targetP;
-		float barP = (value) * Data.Instance.GetAchievementProgressData(name.text);
-		progressSlider.fillAmount = barP;
+		progressSlider.fillAmount = 1 / targetP * Data.Instance.GetAchievementProgressData(name.text);
 	}
 	public void ClaimBtn()
 	{
 		// Reward text must hold a plain integer, since int.Parse throws before any coins change.
-		int currrentCoins=int.Parse(rewardText.text);
-		Data.Instance.SetCoins(currrentCoins+Data.Instance.GetCoins());
+		Data.Instance.SetCoins(int.Parse(rewardText.text)+Data.Instance.GetCoins());
 		
 		gameUi = FindObjectOfType<GameUI>();
 		if (gameUi != null)

@@ -65,7 +65,6 @@ public class GamePlayStore : MonoBehaviour
 			// The global count is updated first and then written through, so Data always ends up
 			// holding the in-memory total.
 			GlobalConstant.ammoCount += itemStrength [index];
-			int val = Data.Instance.getAmmo ();
 			Data.Instance.SetAmmo (GlobalConstant.ammoCount);
 			moneyText.text = Data.Instance.GetCoins() + "";
 			ammoText.text =  GlobalConstant.ammoCount + "";

@@ -256,9 +256,7 @@ public class GuideText : MonoBehaviour {
 				if (isMoneyRecieve)
 				{	
 					GameUI gameui = FindObjectOfType<GameUI>();
-					int coin = Data.Instance.GetCoins();
-					coin = coin + moneyGive;
-					Data.Instance.SetCoins(coin);
+					Data.Instance.SetCoins(Data.Instance.GetCoins() + moneyGive);
 					gameui.panels.money.text = Data.Instance.GetCoins() + "";
 
 				}
@@ -312,9 +310,7 @@ public class GuideText : MonoBehaviour {
 
 				if (isMoneyRecieve)
 				{
-					int coin = Data.Instance.GetCoins();
-					coin = coin + moneyGive;
-					Data.Instance.SetCoins(coin);
+					Data.Instance.SetCoins(Data.Instance.GetCoins() + moneyGive);
 
 				}
 

@@ -103,9 +103,7 @@ public class HealthController : MonoBehaviour
         if (other.gameObject.tag == "money")
         {
             // The new total is saved first and then read back for the coin label.
-            int coin = Data.Instance.GetCoins();
-            coin += coins[Random.Range(0, coins.Length)];
-            Data.Instance.SetCoins(coin);
+            Data.Instance.SetCoins(Data.Instance.GetCoins() + coins[Random.Range(0, coins.Length)]);
             gameUI.panels.money.text = Data.Instance.GetCoins() + "";
             Destroy(other.gameObject);
 

@@ -143,9 +143,7 @@ public class ObjectSelection : MonoBehaviour
             Data.Instance.SetPurchasedPlayer(purchasePlayerlist.ToArray());
             LockPlayer[index].SetActive(false);
 
-            int t_prize = Data.Instance.GetCoins();
-            t_prize -= price[index];
-            Data.Instance.SetCoins(t_prize);
+            Data.Instance.SetCoins(Data.Instance.GetCoins() - price[index]);
             buyButton[index].SetActive(false);
             pricePannel[index].SetActive(false);
             selectButton[index].SetActive(true);

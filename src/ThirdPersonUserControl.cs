@@ -153,8 +153,6 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 				animator.SetBool("exweight",false);
 				animator.SetBool ("exrunning", false);
 
-				var listitem = Data.Instance.GetPurchaseItemList ();
-
 				touchControl.touchZones[10].disableGui =true;
 				touchControl.touchZones[10].enableGetButton= false;
 				touchControl.sticks[0].disableGui = false;
@@ -210,14 +208,13 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 								return;
 							}
 					
-							var timm = Time.time;
 							// The flash is shown for one step once fireRate seconds have passed
 							// since the last one. For example, with fireRate 0.1 and the last
 							// flash at 2.00 s, the steps up to 2.10 s hide it and the first step
 							// after 2.10 s shows it again. During reload it stays hidden, but the
 							// timer still restarts.
-							if (timm > nextFireTime + firMuzzules [GlobalConstant.CurrrentGun].fireRate) {
-								nextFireTime = timm;
+							if (Time.time > nextFireTime + firMuzzules [GlobalConstant.CurrrentGun].fireRate) {
+								nextFireTime = Time.time;
 								firMuzzules [GlobalConstant.CurrrentGun].firMuzzul.SetActive (!GlobalConstant.isReloadingTime);
 							}
 							else
@@ -245,9 +242,8 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 					return;
 				}
 		
-				var tim = Time.time;
-				if (tim > nextFireTime + firMuzzules [GlobalConstant.CurrrentGun].fireRate) {
-					nextFireTime = tim;
+				if (Time.time > nextFireTime + firMuzzules [GlobalConstant.CurrrentGun].fireRate) {
+					nextFireTime = Time.time;
 					firMuzzules [GlobalConstant.CurrrentGun].firMuzzul.SetActive (!GlobalConstant.isReloadingTime);
 				}
 				else
@@ -398,9 +394,8 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 									return;
 								}
 						
-								var timm = Time.time;
-								if (timm > nextFireTime + firMuzzules [GlobalConstant.CurrrentGun].fireRate) {
-									nextFireTime = timm;
+								if (Time.time > nextFireTime + firMuzzules [GlobalConstant.CurrrentGun].fireRate) {
+									nextFireTime = Time.time;
 									firMuzzules [GlobalConstant.CurrrentGun].firMuzzul.SetActive (!GlobalConstant.isReloadingTime);
 								}
 								else
@@ -426,9 +421,8 @@ public partial class ThirdPersonUserControl : MonoBehaviour
 								return;
 							}
 
-							var tim = Time.time;
-							if (tim > nextFireTime + firMuzzules [GlobalConstant.CurrrentGun].fireRate) {
-								nextFireTime = tim;
+							if (Time.time > nextFireTime + firMuzzules [GlobalConstant.CurrrentGun].fireRate) {
+								nextFireTime = Time.time;
 								firMuzzules [GlobalConstant.CurrrentGun].firMuzzul.SetActive (!GlobalConstant.isReloadingTime);
 							}
 							else

@@ -133,9 +133,7 @@ public class VehicleSelection : MonoBehaviour
             purcaseCarindexList = Data.Instance.GetPurchaseCarList().ToList();
             purcaseCarindexList.Add(index);
             Data.Instance.SetPurchasedCarList(purcaseCarindexList.ToArray());
-            int getCoins = Data.Instance.GetCoins();
-            getCoins = getCoins - price[index];
-            Data.Instance.SetCoins(getCoins);
+            Data.Instance.SetCoins(Data.Instance.GetCoins() - price[index]);
             buyButton.SetActive(false);
             pricePannel.SetActive(false);
             selectButton.SetActive(true);

@@ -67,14 +67,10 @@ public class WatchVideoStore : MonoBehaviour
     /// </summary>
     public void Watch1Success()
     {
-        int getWatchVideo1 = Data.Instance.GetWatchVideo1();
-        getWatchVideo1 = getWatchVideo1 + 1;
-        Data.Instance.SetWatchVideo1(getWatchVideo1);
+        Data.Instance.SetWatchVideo1(Data.Instance.GetWatchVideo1() + 1);
         if (Data.Instance.GetWatchVideo1() == numberOfvideo[0])
         {
-            int getCoins = Data.Instance.GetCoins();
-            getCoins = getCoins + reward[0];
-            Data.Instance.SetCoins(getCoins);
+            Data.Instance.SetCoins(Data.Instance.GetCoins() + reward[0]);
             Data.Instance.SetWatchVideo1(0);
 
         }
@@ -89,14 +85,10 @@ public class WatchVideoStore : MonoBehaviour
     public void Watch2Success()
     {
         print(InAppsData.isWatched + "Iswatch");
-        int getWatchVideo2 = Data.Instance.GetWatchVideo2();
-        getWatchVideo2 = getWatchVideo2 + 1;
-        Data.Instance.SetWatchVideo2(getWatchVideo2);
+        Data.Instance.SetWatchVideo2(Data.Instance.GetWatchVideo2() + 1);
         if (Data.Instance.GetWatchVideo2() == numberOfvideo[1])
         {
-            int getCoins = Data.Instance.GetCoins();
-            getCoins = getCoins + reward[1];
-            Data.Instance.SetCoins(getCoins);
+            Data.Instance.SetCoins(Data.Instance.GetCoins() + reward[1]);
             Data.Instance.SetWatchVideo2(0);
 
         }
@@ -109,14 +101,10 @@ public class WatchVideoStore : MonoBehaviour
     /// </summary>
     public void Watch3Success()
     {
-        int getWatchVideo3 = Data.Instance.GetWatchVideo3();
-        getWatchVideo3 = getWatchVideo3 + 1;
-        Data.Instance.SetWatchVideo3(getWatchVideo3);
+        Data.Instance.SetWatchVideo3(Data.Instance.GetWatchVideo3() + 1);
         if (Data.Instance.GetWatchVideo3() == numberOfvideo[2])
         {
-            int getCoins = Data.Instance.GetCoins();
-            getCoins = getCoins + reward[2];
-            Data.Instance.SetCoins(getCoins);
+            Data.Instance.SetCoins(Data.Instance.GetCoins() + reward[2]);
             Data.Instance.SetWatchVideo3(0);
 
         }
@@ -130,14 +118,10 @@ public class WatchVideoStore : MonoBehaviour
     public void Watch4Success()
     {
         print(InAppsData.isWatched + "Iswatch");
-        int getWatchVideo4 = Data.Instance.GetWatchVideo4();
-        getWatchVideo4 = getWatchVideo4 + 1;
-        Data.Instance.SetWatchVideo4(getWatchVideo4);
+        Data.Instance.SetWatchVideo4(Data.Instance.GetWatchVideo4() + 1);
         if (Data.Instance.GetWatchVideo4() == numberOfvideo[3])
         {
-            int getCoins = Data.Instance.GetCoins();
-            getCoins = getCoins + reward[3];
-            Data.Instance.SetCoins(getCoins);
+            Data.Instance.SetCoins(Data.Instance.GetCoins() + reward[3]);
             Data.Instance.SetWatchVideo4(0);
 
         }
