@@ -63,11 +63,11 @@ public class FollowTargetCamera : MonoBehaviour
         float wantedHeight = target.position.y + height;
 
         float currentRotationAngle = transform.eulerAngles.y;
-        float currentHeight1 = transform.position.y;
+        float currentHeight = transform.position.y;
 
         //interpreting between Angles and Height to wantedAngle And WantedHeight
         currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
-        currentHeight1 = Mathf.Lerp(currentHeight1, wantedHeight, heightDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
         Quaternion currentRotation = Quaternion.Euler(0, currentRotationAngle, 0);
         // This direction points behind the target along the smoothed yaw.
@@ -79,7 +79,7 @@ public class FollowTargetCamera : MonoBehaviour
         // The raycast and horizontal offset use the target's unsmoothed height, and the next line
         // then replaces y with the lerped height.
         transform.position = target.position + new Vector3(0, height, 0) + (dir * adjustedDistance);
-        transform.position = new Vector3(transform.position.x, currentHeight1, transform.position.z);
+        transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 
         // The camera aims at the target's pivot, not at the raised point the ray starts from.
         transform.LookAt(target);

@@ -67,9 +67,9 @@ public class VehicleSelection : MonoBehaviour
             // The list is reread on each pass so that indices added earlier in the loop count as
             // purchased.
             purchasedCarList = Data.Instance.GetPurchaseCarList();
-            int isPurchased = Array.IndexOf(purchasedCarList, i);
+            int purchasedIndex = Array.IndexOf(purchasedCarList, i);
 
-            if (isPurchased == -1)
+            if (purchasedIndex == -1)
             {
                 purcaseCarindexList = Data.Instance.GetPurchaseCarList().ToList();
                 purcaseCarindexList.Add(i);
@@ -98,9 +98,9 @@ public class VehicleSelection : MonoBehaviour
         vehicleModel[IndexNum].SetActive(true);
         vehicleModel[IndexNum].transform.position = activePos.position;
         purchasedCarList = Data.Instance.GetPurchaseCarList();
-        int isPurchased = Array.IndexOf(purchasedCarList, IndexNum);
+        int purchasedIndex = Array.IndexOf(purchasedCarList, IndexNum);
 
-        if (isPurchased == -1)
+        if (purchasedIndex == -1)
         {
             buyButton.SetActive(true);
             pricePannel.SetActive(true);
